@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Other
+{
+	public GameObject cloud;
+	public GameObject explosion;
+}

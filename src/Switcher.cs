@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Immediate-mode button; call Clicked once per OnGUI pass.
+/// </summary>
+[Serializable]
+public class Switcher {
+	public Texture texNormal;
+	public Texture texActive;
+	public Rect rect;
+	public bool isPressed;
+	private bool locked;
+	public float alpha = 1f;
+	public bool clickable = true;
+	/// <summary>
+	/// Starts enlarged so the first frames ease down to normal size.
+	/// </summary>
+	private float animScale = 1.2f;
+	
+  public Switcher () {}
+
+	public bool Clicked () {
+    bool clicked = false;
+    Color defaultGuiColor = GUI.color;
+    Texture switcher = texNormal;
+    bool mouseOn = false;
+    float newAlpha = alpha;
+// Converting mouse pos to GUI Space
+    Vector2 mousePos = (Vector3)Input.mousePosition;
+    mousePos.y = Screen.height - mousePos.y;
+    mousePos = GUIUtility.ScreenToGUIPoint(mousePos);
+  		if (alpha > 0) {
+        if (rect.Contains(mousePos)) {
+          mouseOn = true;
+          // Once pressed, isPressed is never cleared here; the caller must reset it.
+          if (Input.GetMouseButtonDown(0) && clickable) {
+            isPressed = true;
+            clicked = true;
+          }
+        }
+        if (isPressed) { //State pressed
+          switcher = texActive;
+          // Eases 10% per frame toward 1.2 when pressed, toward 1 otherwise.
+          animScale = Mathf.Lerp(animScale, 1.2f, 0.1f);
+          newAlpha = 1f;
+        } else {
+          animScale = Mathf.Lerp(animScale, 1f, 0.1f);
+        }
+        // Grows rect around its centre. This changes the stored rect, so it accumulates frame
+        // after frame unless the caller resets rect.
+        rect.x -= (rect.width * animScale - rect.width) / 2f;
+        rect.y -= (rect.height * animScale - rect.height) / 2f;
+        rect.width *= animScale;
+        rect.height *= animScale;
+        GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, newAlpha);
+        if (switcher != null) {
+          GUI.DrawTexture(rect, switcher);
+        }
+        GUI.color = defaultGuiColor;
+  	}
+    return clicked;
+	}
+}

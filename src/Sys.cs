@@ -129,7 +129,7 @@ public class Sys : MonoBehaviour {
 		PlayerPrefs.SetString("PlayerName", Globals.playerName);
 		// The hash covers launch counter, best score, last sent score and name, so every method
 		// that changes one of these rewrites it.
-		PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "HASH_SALT_PLACEHOLDER"));
+		PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "<REG_SECRET>"));
 		PlayerPrefs.SetInt("NameChanged", 1);
 		Globals.nameChanged = 1;
 	}
@@ -147,7 +147,7 @@ public class Sys : MonoBehaviour {
 		if (Globals.score > Globals.bestScore) {
 			Globals.bestScore = Globals.score;
 			PlayerPrefs.SetInt("PlayerBestScore", Globals.bestScore);
-			PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "HASH_SALT_PLACEHOLDER"));
+			PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "<REG_SECRET>"));
 		}
 	}
 	
@@ -179,7 +179,7 @@ public class Sys : MonoBehaviour {
 		Globals.lastSendedScore = Globals.bestScore;
 		PlayerPrefs.SetString("PlayerName", Globals.playerName);
 		PlayerPrefs.SetInt("PlayerLastSendedScore", Globals.lastSendedScore);
-		PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "HASH_SALT_PLACEHOLDER"));
+		PlayerPrefs.SetString("SystemHash", MD5.MD5Sum(Globals.launchCounter.ToString() + Globals.bestScore.ToString() + Globals.lastSendedScore.ToString() + Globals.playerName + "<REG_SECRET>"));
 	}
 	
 	public static void SetDefaultParameters () {

@@ -20,9 +20,10 @@ public class SetupGame : MonoBehaviour {
 		Globals.gameColors = (GameColors)GameObject.Find("GameController").GetComponent(typeof(GameColors));
 		Globals.musicTheme = (AudioSource)GameObject.Find("MusicTheme").GetComponent(typeof(AudioSource));
 		Globals.soundtrack = (Soundtrack)GameObject.Find("MusicTheme").GetComponent(typeof(Soundtrack));
+		Globals.menuBG = (MenuBG)GameObject.Find("MenuBG").GetComponent(typeof(MenuBG));
 		
 		Globals.lightColor = Color.red;
-		Globals.gameState = State.paused;
+		Globals.gameState = State.pause;
 	}
 	
 	public void Main () {

@@ -617,6 +617,12 @@ public class Menu : MonoBehaviour
 				if (btn.settings.Clicked ()) {
 					menuBtn = 2;
 				}
+				float _sizeRingButtons3 = 150f * _h;
+				btn.scores.alpha = alpha06 * mainAlpha;
+				btn.scores.rect = new Rect (_w - 83f * _h + ringAnimOffset.x + ringOffset.x, _x + 200f * _h - _sizeRingButtons3 / 2f + ringAnimOffset.y + ringOffset.y, _sizeRingButtons3, _sizeRingButtons3);
+				if (btn.scores.Clicked ()) {
+					menuBtn = 3;
+				}
 				float _sizeRingButtons2 = 150f * _h;
 				btn.exit.alpha = alpha06 * mainAlpha;
 				btn.exit.rect = new Rect (_w + 74f * _h + ringAnimOffset.x + ringOffset.x, _x + 200f * _h - _sizeRingButtons2 / 2f + ringAnimOffset.y + ringOffset.y, _sizeRingButtons2, _sizeRingButtons2);

@@ -67,8 +67,32 @@ public class Sys : MonoBehaviour {
     }
   }
 	
+	/// <summary>
+	/// Address of the score server; the host sets it, the code names none.
+	/// </summary>
+	public static string scoreServerUrl;
+
+	/// <summary>
+	/// Fills the list with one line an entry, "N.name\tscore", best first, or a marked message.
+	/// </summary>
 	public static IEnumerator GetScoresData (ScrollingList list, string period) {
-    yield return null;
+		list.dataIsLoaded = false;
+		list.message = "Notify!Loading scores...";
+		WWW www = new WWW(scoreServerUrl + "/scores?period=" + WWW.EscapeURL(period));
+		yield return www;
+		if (www.error != null) {
+			list.message = "Error!Could not load the scores";
+		} else if (www.text.Trim().Length == 0) {
+			list.message = "Warning!No scores yet";
+		} else {
+			string[] records = www.text.Trim().Split('\n');
+			for (int i = 0; i < records.Length; i++) {
+				string[] record = records[i].Split('\t');
+				records[i] = (i + 1).ToString() + "." + record[0] + "\t" + NormalizeTextScore(record[1]);
+			}
+			list.players = string.Join("\n", records);
+			list.dataIsLoaded = true;
+		}
 	}
 	
 	public static bool IntToBool (int val) {
@@ -110,8 +134,23 @@ public class Sys : MonoBehaviour {
 		return result;
 	}
 	
+	/// <summary>
+	/// Uploads the name and best score; uploadingScoreState is 1 while uploading, then 2 on success
+	/// or 3 on failure.
+	/// </summary>
 	public static IEnumerator PostScoresData () {
-    yield return null;
+		Globals.uploadingScoreState = 1;
+		WWWForm form = new WWWForm();
+		form.AddField("name", Globals.playerName);
+		form.AddField("score", Globals.bestScore);
+		WWW www = new WWW(scoreServerUrl + "/scores", form);
+		yield return www;
+		if (www.error != null) {
+			Globals.uploadingScoreState = 3;
+		} else {
+			SendScore();
+			Globals.uploadingScoreState = 2;
+		}
 	}
 	
 	/// <summary>
@@ -194,6 +233,13 @@ public class Sys : MonoBehaviour {
 	}
 	
 	public static IEnumerator ShareFacebook (string appId, string url, string title, string caption, string description) {
+		Application.OpenURL("https://www.facebook.com/dialog/feed"
+			+ "?app_id=" + WWW.EscapeURL(appId)
+			+ "&link=" + WWW.EscapeURL(url)
+			+ "&name=" + WWW.EscapeURL(title)
+			+ "&caption=" + WWW.EscapeURL(caption)
+			+ "&description=" + WWW.EscapeURL(description)
+			+ "&redirect_uri=" + WWW.EscapeURL(url));
     yield return null;
 	}
 	
@@ -202,6 +248,10 @@ public class Sys : MonoBehaviour {
 	}
 	
 	public static IEnumerator ShareVk (string url, string title, string description) {
+		Application.OpenURL("http://vk.com/share.php"
+			+ "?url=" + WWW.EscapeURL(url)
+			+ "&title=" + WWW.EscapeURL(title)
+			+ "&description=" + WWW.EscapeURL(description));
     yield return null;
 	}
 	

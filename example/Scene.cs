@@ -230,8 +230,8 @@ public static class Scene
 		Console.WriteLine("screen:");
 		foreach (string draw in Host.draws) Console.WriteLine("  " + draw);
 		foreach (TextMesh tm in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
-			if (tm.text.Length > 0 && tm.color.a > 0f) Console.WriteLine("  text \"" + tm.text + "\" alpha " + tm.color.a.ToString("0.00"));
+			if (tm.text.Length > 0 && tm.color.a > 0f) Console.WriteLine("  text \"" + tm.text + "\" alpha " + tm.color.a.ToString("0.00", CultureInfo.InvariantCulture));
 		Transform cam = Camera.main.transform;
-		Console.WriteLine("  camera at " + cam.position + " roll " + cam.parent.localEulerAngles.z.ToString("0.0"));
+		Console.WriteLine("  camera at " + cam.position + " roll " + cam.parent.localEulerAngles.z.ToString("0.0", CultureInfo.InvariantCulture));
 	}
 }

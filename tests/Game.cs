@@ -34,7 +34,9 @@ public class Game : IDisposable
 	{
 		int from = output.GetStringBuilder().Length;
 		foreach (string c in commands) Scene.Command(c);
-		return output.ToString().Substring(from);
+		string printed = output.ToString().Substring(from);
+		Assert.DoesNotContain("Exception:", printed);
+		return printed;
 	}
 
 	public bool Shows (string what) { return Host.draws.Any(d => d.StartsWith(what + " ")); }

@@ -73,6 +73,7 @@ public class ScoreTests
 		CultureInfo culture = CultureInfo.CurrentCulture;
 		using (Game game = new Game())
 		{
+			game.StartServer();
 			Globals.score = 12345;
 			Sys.SaveScore();
 			game.Run("wait 1", "click 632 560", "wait 1");

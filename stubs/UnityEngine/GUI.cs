@@ -2,6 +2,7 @@
 // call records what it would draw, in screen pixels after groups, for the example to print.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using N = System.Numerics;
 
 namespace UnityEngine
@@ -17,7 +18,7 @@ namespace UnityEngine
 		{
 			if (alpha <= 0f) return;
 			float angle = (float)(Math.Atan2(matrix.m.M12, matrix.m.M11) * 180.0 / Math.PI);
-			Host.draws.Add(what + " at " + new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height) + " alpha " + alpha.ToString("0.00") + (Math.Abs(angle) > 0.01f ? " turned " + angle.ToString("0") : ""));
+			Host.draws.Add(what + " at " + new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height) + " alpha " + alpha.ToString("0.00", CultureInfo.InvariantCulture) + (Math.Abs(angle) > 0.01f ? " turned " + angle.ToString("0", CultureInfo.InvariantCulture) : ""));
 		}
 
 		public static void DrawTexture (Rect position, Texture image) { if (image) Record(image.name, position, color.a); }

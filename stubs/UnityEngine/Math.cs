@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's maths types (UnityEngine assembly): only what the game, the example
 // and the tests call. Rotations and matrices are handed on to System.Numerics.
 using System;
+using System.Globalization;
 using N = System.Numerics;
 
 namespace UnityEngine
@@ -25,7 +26,7 @@ namespace UnityEngine
 		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 		public static float Angle (Vector2 a, Vector2 b) { return Vector3.Angle(a, b); }
-		public override string ToString () { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ")"; }
+		public override string ToString () { return "(" + x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + y.ToString("0.0", CultureInfo.InvariantCulture) + ")"; }
 	}
 
 	public struct Vector3
@@ -56,7 +57,7 @@ namespace UnityEngine
 		}
 		internal N.Vector3 Num { get { return new N.Vector3(x, y, z); } }
 		internal static Vector3 From (N.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
-		public override string ToString () { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
+		public override string ToString () { return "(" + x.ToString("0.00", CultureInfo.InvariantCulture) + ", " + y.ToString("0.00", CultureInfo.InvariantCulture) + ", " + z.ToString("0.00", CultureInfo.InvariantCulture) + ")"; }
 	}
 
 	public struct Quaternion
@@ -122,7 +123,7 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
-		public override string ToString () { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
+		public override string ToString () { return "RGBA(" + r.ToString("0.000", CultureInfo.InvariantCulture) + ", " + g.ToString("0.000", CultureInfo.InvariantCulture) + ", " + b.ToString("0.000", CultureInfo.InvariantCulture) + ", " + a.ToString("0.000", CultureInfo.InvariantCulture) + ")"; }
 	}
 
 	public struct Rect
@@ -138,7 +139,7 @@ namespace UnityEngine
 		public static bool operator != (Rect a, Rect b) { return !(a == b); }
 		public override bool Equals (object o) { return o is Rect && this == (Rect)o; }
 		public override int GetHashCode () { return x.GetHashCode() ^ y.GetHashCode() ^ width.GetHashCode() ^ height.GetHashCode(); }
-		public override string ToString () { return x.ToString("0") + " " + y.ToString("0") + " " + width.ToString("0") + "x" + height.ToString("0"); }
+		public override string ToString () { return x.ToString("0", CultureInfo.InvariantCulture) + " " + y.ToString("0", CultureInfo.InvariantCulture) + " " + width.ToString("0", CultureInfo.InvariantCulture) + "x" + height.ToString("0", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Matrix4x4

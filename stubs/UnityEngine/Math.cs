@@ -94,7 +94,6 @@ namespace UnityEngine
 				else { ey = Math.Atan2(-m20, m00); ez = 0; }
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Deg (double a) { float d = (float)(a * 180.0 / Math.PI) % 360f; if (d < 0) d += 360f; return d >= 359.9995f ? 0f : d; }
 

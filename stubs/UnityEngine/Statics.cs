@@ -112,7 +112,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public string error;
-		public bool isDone = true;
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 		public WWW (string url) : this(url, null) {}

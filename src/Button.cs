@@ -66,15 +66,17 @@ public class Button
 				locked = false;
 			}
 
-			// Half the growth keeps it centred: width 100 at 1.2 shifts x left by 10.
-			rect.x -= (rect.width*animScale - rect.width)/2;
-			rect.y -= (rect.height*animScale - rect.height)/2;
+			// Half the growth keeps it centred: width 100 at 1.2 shifts x left by 10. The stored rect
+			// stays as set.
+			Rect scaledRect = rect;
+			scaledRect.x -= (rect.width*animScale - rect.width)/2;
+			scaledRect.y -= (rect.height*animScale - rect.height)/2;
 
-			rect.width *= animScale;
-			rect.height *= animScale;
+			scaledRect.width *= animScale;
+			scaledRect.height *= animScale;
 
 			GUI.color = new Color( GUI.color.r, GUI.color.g, GUI.color.b, newAlpha );
-			if(curTexture) GUI.DrawTexture(rect, curTexture);
+			if(curTexture) GUI.DrawTexture(scaledRect, curTexture);
 			GUI.color = origColor;
 		}
 		

@@ -88,17 +88,18 @@ public class ButtonPlay
 		
 		//Scaling
 		//---------------------------------------------
-		rect.x -= (rect.width  * animScale - rect.width ) / 2;
-		rect.y -= (rect.height * animScale - rect.height) / 2;
-		rect.width  *= animScale;
-		rect.height *= animScale;
+		Rect scaledRect = rect;
+		scaledRect.x -= (rect.width  * animScale - rect.width ) / 2;
+		scaledRect.y -= (rect.height * animScale - rect.height) / 2;
+		scaledRect.width  *= animScale;
+		scaledRect.height *= animScale;
 		//---------------------------------------------
 		
 		//Render To GUI
 		//---------------------------------------------
 			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alphaLimit);
 			if(initialTexture!=null)
-			{GUI.DrawTexture(rect, initialTexture);}
+			{GUI.DrawTexture(scaledRect, initialTexture);}
 			GUI.color = initialGUIColor;
 		//---------------------------------------------
 		

@@ -88,7 +88,7 @@ public class MenuBgQuad : MonoBehaviour
 		// or more it is 0.
 		alphaPos = Mathf.Lerp(0.9f, 0.0f, Mathf.Abs(transform.localPosition.y / 12));
 		offset = Random.Range(-10f, 10f);
-		renderer.material.SetColor("_Color", new Color(0.067f, 0.067f, 0.067f, alpha + Random.Range(-0.1f, 0.1f)));
+		renderer.material.SetColor("_Color", new Color(0.067f, 0.067f, 0.067f, alphaPos + Random.Range(-0.1f, 0.1f)));
 		oldGameState = Globals.gameState;
 		startPos = new Vector2(transform.position.x, transform.position.y);
 	}

@@ -61,13 +61,14 @@ public class PlayerNameField
 			}
 			
 			// Курсор ввода текста без использования компонентов GUI
+			string shownText = text;
 			if(Mathf.Sin(Time.time * 5) < 0)
 			{
-				// A blinking caret is appended while the sine is negative, which is about half of
-				// each 1.26 s cycle.
-				text += "|";
+				// A blinking caret is drawn after the text while the sine is negative, which is about
+				// half of each 1.26 s cycle.
+				shownText += "|";
 			}
-			GUI.TextField(r1, text, style);
+			GUI.TextField(r1, shownText, style);
 		}
 		return clicked;
 	}

@@ -42,15 +42,16 @@ public class RepeatButton
 			{
 				animScale = Mathf.Lerp(animScale, 1.0f, 0.1f);
 			}
-			// Scales the rect around its centre, and the stored rect itself is changed. For width
+			// Scales a copy of the rect around its centre; the stored rect stays as set. For width
 			// 100 at scale 1.2, x moves 10 left and width becomes 120.
-			rect.x -= (rect.width * animScale - rect.width) / 2;
-			rect.y -= (rect.height * animScale - rect.height) / 2;
-			rect.width *= animScale;
-			rect.height *= animScale;
+			Rect scaledRect = rect;
+			scaledRect.x -= (rect.width * animScale - rect.width) / 2;
+			scaledRect.y -= (rect.height * animScale - rect.height) / 2;
+			scaledRect.width *= animScale;
+			scaledRect.height *= animScale;
 			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 			if (tex != null)
-			{GUI.DrawTexture(rect, tex);}
+			{GUI.DrawTexture(scaledRect, tex);}
 			GUI.color = c;
 		}
 		return pressed;

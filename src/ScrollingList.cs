@@ -84,9 +84,9 @@ public class ScrollingList
 				}
 				else
 				{
-					// This gives inertia after release. At 60 fps the divisor is about 1.03, so
-					// speed drops about 3% per frame.
-					mouseForce.y /= (62 * Time.deltaTime);
+					// This gives inertia after release. The divisor is 62/60, about 1.03, so speed
+					// drops about 3% per frame, also while time is stopped.
+					mouseForce.y /= (62f / 60f);
 					touchOffset += mouseForce.y;
 				}
 			}

@@ -47,15 +47,15 @@ public class Switcher {
         } else {
           animScale = Mathf.Lerp(animScale, 1f, 0.1f);
         }
-        // Grows rect around its centre. This changes the stored rect, so it accumulates frame
-        // after frame unless the caller resets rect.
-        rect.x -= (rect.width * animScale - rect.width) / 2f;
-        rect.y -= (rect.height * animScale - rect.height) / 2f;
-        rect.width *= animScale;
-        rect.height *= animScale;
+        // Grows a copy of rect around its centre; the stored rect stays as set.
+        Rect scaledRect = rect;
+        scaledRect.x -= (rect.width * animScale - rect.width) / 2f;
+        scaledRect.y -= (rect.height * animScale - rect.height) / 2f;
+        scaledRect.width *= animScale;
+        scaledRect.height *= animScale;
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, newAlpha);
         if (switcher != null) {
-          GUI.DrawTexture(rect, switcher);
+          GUI.DrawTexture(scaledRect, switcher);
         }
         GUI.color = defaultGuiColor;
   	}

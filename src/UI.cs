@@ -103,6 +103,8 @@ public class UI : MonoBehaviour {
 				Color currentTint = GUI.color;
 
 				Vector2 mousePos = Input.mousePosition;
+				mousePos.y = Screen.height - mousePos.y;
+				mousePos = GUIUtility.ScreenToGUIPoint(mousePos);
 
 				// For rect (0,0,100,100) the triangle is A(100,50), B(20,-20), C(20,120).
 				Vector2 pA = new Vector2 (rect.xMin + rect.width * 1f, rect.yMax - rect.height/2);

@@ -12,7 +12,7 @@ public class Test : MonoBehaviour {
 	public void Main () {}
 
 	/// <summary>
-	/// val is computed once before the loop and never updated.
+	/// val is the real time since the start, so the loop ends after one second.
 	/// </summary>
 	public IEnumerator Parallel () {
 		float timer = Time.realtimeSinceStartup;
@@ -22,6 +22,7 @@ public class Test : MonoBehaviour {
 		while (Mathf.Lerp(0f, 1f, val) != 1f) {
 			Debug.Log("After break");
 			yield return null;
+			val = Time.realtimeSinceStartup - timer;
 		}
     Debug.Log("End Instruction");
 	}

@@ -5,17 +5,24 @@ public class MenuTests
 {
 	public class Clicker : MonoBehaviour
 	{
-		public Button button = new Button();
+		public Button button = new Button { rect = new Rect(100, 100, 100, 100) };
+		public ButtonPlay play = new ButtonPlay { rect = new Rect(300, 100, 100, 100) };
+		public RepeatButton repeat = new RepeatButton { rect = new Rect(500, 100, 100, 100) };
+		public Switcher switcher = new Switcher { rect = new Rect(700, 100, 100, 100) };
+		public PlayerNameField field = new PlayerNameField { text = "Player", style = new GUIStyle() };
 		public int clicks;
 		public void OnGUI ()
 		{
-			button.rect = new Rect(100, 100, 100, 100);
 			if (button.Clicked()) clicks++;
+			play.Clicked();
+			repeat.Pressed();
+			switcher.Clicked();
+			field.Clicked();
 		}
 	}
 
 	[Fact]
-	public void AButtonClicksOnlyWhenPressedAndReleasedOverIt ()
+	public void AButtonClicksOnlyWhenPressedAndReleasedOverItAndDrawingKeepsWhatWasSet ()
 	{
 		Host.Reset(null);
 		Clicker clicker = new GameObject("Clicker").AddComponent<Clicker>();
@@ -23,6 +30,15 @@ public class MenuTests
 		Assert.Equal(1, clicker.clicks);
 		Scene.Command("drag 150 150 400 400");
 		Assert.Equal(1, clicker.clicks);
+
+		Scene.Command("hold 350 150 1");
+		Scene.Command("hold 550 150 1");
+		Scene.Command("click 750 150");
+		Assert.Equal(new Rect(100, 100, 100, 100), clicker.button.rect);
+		Assert.Equal(new Rect(300, 100, 100, 100), clicker.play.rect);
+		Assert.Equal(new Rect(500, 100, 100, 100), clicker.repeat.rect);
+		Assert.Equal(new Rect(700, 100, 100, 100), clicker.switcher.rect);
+		Assert.Equal("Player", clicker.field.text);
 	}
 
 	[Fact]

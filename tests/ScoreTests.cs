@@ -35,6 +35,9 @@ public class ScoreTests
 			game.StopServer();
 			game.Run("click 374 95", "wait 1");
 			Assert.True(game.Shows("label \"Could not load the scores\""));
+			Time.timeScale = 0f;
+			game.Run("wait 0.2");
+			Assert.StartsWith("label \"Could not load the scores\" at 29 134 ", game.Draw("label \"Could not load the scores\""));
 		}
 	}
 

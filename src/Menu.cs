@@ -283,19 +283,17 @@ public class Menu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The ring offset captured here is not applied. Only mainAlpha is faded.
+	/// Only mainAlpha is faded; the ring buttons keep their offset.
 	/// </summary>
 	public IEnumerator HideMain (float timeScale, float delay) {
 		float _delay;
 		float _timeScale;
 		bool _flag;
 		float _timer;
-		Vector2 _startRingAnimOffset;
 		_delay = delay;
 		_timeScale = timeScale;
 		_flag = false;
 		_timer = Time.realtimeSinceStartup + _delay;
-		_startRingAnimOffset = ringAnimOffset;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -334,7 +332,7 @@ public class Menu : MonoBehaviour
 			}
 			scoreAlpha = Mathf.Lerp (0f, 1f, _val);
 			nameConfirmAlpha = Mathf.Lerp (1f, 0f, _val);
-			nameConfirmOffset = Vector2.Lerp (Vector2.zero, new Vector2 (-(int)Screen.width, 0), _val);
+			nameConfirmOffset = Vector2.Lerp (Vector2.zero, new Vector2 (-Screen.width, 0), _val);
 			yield return null;
 		}
 		clickable = true;
@@ -495,12 +493,12 @@ public class Menu : MonoBehaviour
 		// by this factor. On a 1920-wide screen it is 1.5, so the 256-unit play button is drawn
 		// 384 pixels wide. Heights use the same factor, so the layout keeps the width's
 		// proportions on any aspect ratio.
-		float _h = (float)Screen.width / 1280f;
-		float _w = (float)Screen.width / 2f;
+		float _h = Screen.width / 1280f;
+		float _w = Screen.width / 2f;
 		// Half the screen height. Rows are placed relative to this vertical centre, so the
 		// 720-unit design band runs from _x - 360*_h to _x + 360*_h.
-		float _x = (float)Screen.height / 2f;
-		Vector2 line = new Vector2 ((float)Screen.width, 3f * _h);
+		float _x = Screen.height / 2f;
+		Vector2 line = new Vector2 (Screen.width, 3f * _h);
 		Matrix4x4 _scale = GUI.matrix;
 		// OnGUI only records the pressed button in menuBtn. Update acts on it and then resets it
 		// to 0, so a click is handled once.
@@ -556,7 +554,7 @@ public class Menu : MonoBehaviour
 				a = new Vector2 (461f * _h, 115f * _h);
 				btn.gameLogo.alpha = 0.4f * mainAlpha;
 				btn.gameLogo.maxScale = 1f;
-				btn.gameLogo.rect = new Rect ((float)Screen.width - 427f * _h * 2f + logosOffset.x, 0f + 52f * _h + logosOffset.y, a.x, a.y);
+				btn.gameLogo.rect = new Rect (Screen.width - 427f * _h * 2f + logosOffset.x, 0f + 52f * _h + logosOffset.y, a.x, a.y);
 				if (btn.gameLogo.Clicked ()) {
 				}
 				// Always zero here. The score block has no slide-in of its own and appears only
@@ -642,7 +640,7 @@ public class Menu : MonoBehaviour
 				img.audio.rect = new Rect ((Screen.width / 2f) - (_size2.x / 2f) + txtOffset.x, _x - 278f * _h + txtOffset.y, _size2.x, _size2.y);
 				img.audio.Draw ();
 				img.graphics.alpha = alpha028 * settingsAlpha;
-				img.graphics.rect = new Rect ((int)Screen.width - _size2.x - 35f * _h + txtOffset.x, _x - 278f * _h + txtOffset.y, _size2.x, _size2.y);
+				img.graphics.rect = new Rect (Screen.width - _size2.x - 35f * _h + txtOffset.x, _x - 278f * _h + txtOffset.y, _size2.x, _size2.y);
 				img.graphics.Draw ();
 				float _size3 = 180f * _h;
 				btn.tilt.alpha = alpha08 * settingsAlpha;
@@ -766,7 +764,7 @@ public class Menu : MonoBehaviour
 				img.name.rect = new Rect (Screen.width - _size7.x - 365f * _h + scorePlayerScoreOffset.x, _x - 267f * _h + scorePlayerScoreOffset.y, _size7.x, _size7.y);
 				img.name.Draw ();
 				img.scorePlayerName.alpha = alpha055 * scoreAlpha;
-				img.scorePlayerName.position = new Vector2 ((int)Screen.width - 365f * _h + 25f * _h + scorePlayerScoreOffset.x, _x - 206f * _h + scorePlayerScoreOffset.y);
+				img.scorePlayerName.position = new Vector2 (Screen.width - 365f * _h + 25f * _h + scorePlayerScoreOffset.x, _x - 206f * _h + scorePlayerScoreOffset.y);
 				img.scorePlayerName.fontSize = 58f * _h;
 				img.scorePlayerName.text = Globals.playerName;
 				// Names longer than 20 characters are cut to their first 16.
@@ -777,7 +775,7 @@ public class Menu : MonoBehaviour
 				// screen edge (with a 20*_h margin), one trailing character is dropped per frame
 				// until it fits.
 				d = img.scorePlayerName.style.CalcSize (new GUIContent (Globals.playerName));
-				float _namePos = (int)Screen.width - 365f * _h + 25f * _h;
+				float _namePos = Screen.width - 365f * _h + 25f * _h;
 				if (_namePos + d.x + 20f * _h > Screen.width) {
 					Globals.playerName = Globals.playerName.Substring (0, Globals.playerName.Length - 1);
 				}
@@ -788,9 +786,8 @@ public class Menu : MonoBehaviour
 				img.score.alpha = alpha028 * scoreAlpha;
 				img.score.rect = new Rect (Screen.width - _size8.x - 371f * _h + scorePlayerScoreOffset.x, _x - 180f * _h + scorePlayerScoreOffset.y, _size8.x, _size8.y);
 				img.score.Draw ();
-				Vector2 _pos = new Vector2 (((int)Screen.width / 2f), 103f * _h);
 				img.label.alpha = alpha055 * scoreAlpha;
-				img.label.position = new Vector2 ((int)Screen.width - 371f * _h + 25f * _h + scorePlayerScoreOffset.x, _x - 188f * _h + scorePlayerScoreOffset.y);
+				img.label.position = new Vector2 (Screen.width - 371f * _h + 25f * _h + scorePlayerScoreOffset.x, _x - 188f * _h + scorePlayerScoreOffset.y);
 				img.label.fontSize = 58f * _h;
 				img.label.style.font = Globals.data.fonts.semiBold;
 				img.label.style.alignment = TextAnchor.UpperLeft;
@@ -916,7 +913,7 @@ public class Menu : MonoBehaviour
 				img.exitLine.alpha = alpha035 * exitAlpha;
 				img.exitLine.rect = new Rect (Screen.width / 2f - _size3.x / 2f + exitLineOffset.x, _x - 9f * _h + exitLineOffset.y, _size3.x, _size3.y);
 				img.exitLine.Draw ();
-				c = new Vector2 ((float)Screen.width, 3f * _h);
+				c = new Vector2 (Screen.width, 3f * _h);
 				img.whitePix.color = new Color (1f, 1f, 1f, alpha014 * exitAlpha);
 				img.whitePix.rect = new Rect (0f, _x - 340f * _h, c.x, c.y);
 				img.whitePix.Draw ();
@@ -941,7 +938,7 @@ public class Menu : MonoBehaviour
 			img.whitePix.color = new Color (0.2f, 0.2f, 0.2f, 0.7f * nameConfirmAlpha);
 			img.whitePix.rect = new Rect (0 + nameConfirmOffset.x, _x - 360f * _h + nameConfirmOffset.y, _nameBgSize.x, _nameBgSize.y);
 			img.whitePix.Draw ();
-			Vector2 _nameLineSize = new Vector2 ((float)Screen.width, 3f * _h);
+			Vector2 _nameLineSize = new Vector2 (Screen.width, 3f * _h);
 			img.whitePix.color = new Color (1f, 1f, 1f, 0.1f * nameConfirmAlpha);
 			img.whitePix.rect = new Rect (0 + nameConfirmOffset.x, _x - 340f * _h + nameConfirmOffset.y, _nameLineSize.x, _nameLineSize.y);
 			img.whitePix.Draw ();
@@ -954,7 +951,7 @@ public class Menu : MonoBehaviour
 			d = img.scorePlayerName.style.CalcSize (new GUIContent (Globals.playerName));
 			
 			img.scorePlayerName.alpha = 0.7f * nameConfirmAlpha;
-			img.scorePlayerName.position = new Vector2 ((int)Screen.width / 2f - d.x / 2 + nameConfirmOffset.x, _x - 140f * _h + nameConfirmOffset.y);
+			img.scorePlayerName.position = new Vector2 (Screen.width / 2f - d.x / 2 + nameConfirmOffset.x, _x - 140f * _h + nameConfirmOffset.y);
 			img.scorePlayerName.fontSize = 58f * _h;
 			img.scorePlayerName.text = Globals.playerName;
 			// Called for its input handling only. The result is not used here.
@@ -983,7 +980,7 @@ public class Menu : MonoBehaviour
 			a = new Vector2 (368f * _h, 92f * _h);
 			btn.gameLogo.alpha = 0.2f * gameMenuAlpha;
 			btn.gameLogo.maxScale = 1f;
-			btn.gameLogo.rect = new Rect ((float)Screen.width - a.x + logosOffset.x, _x + 272f * _h + logosOffset.y, a.x, a.y);
+			btn.gameLogo.rect = new Rect (Screen.width - a.x + logosOffset.x, _x + 272f * _h + logosOffset.y, a.x, a.y);
 			if (btn.gameLogo.Clicked ()) {
 				menuBtn = 1001;
 			}
@@ -1019,7 +1016,7 @@ public class Menu : MonoBehaviour
 			img.exitLine.alpha = alpha02 * quitMenuAlpha;
 			img.exitLine.rect = new Rect (Screen.width / 2f - _size.x / 2f + exitLineOffset.x, _x - 50f * _h + _size.y, _size.x, _size.y);
 			img.exitLine.Draw ();
-			c = new Vector2 ((float)Screen.width, 3f * _h);
+			c = new Vector2 (Screen.width, 3f * _h);
 			img.whitePix.color = new Color (1f, 1f, 1f, alpha014 * quitMenuAlpha);
 			img.whitePix.rect = new Rect (0f, _x - 340f * _h, c.x, c.y);
 			img.whitePix.Draw ();
@@ -1130,12 +1127,10 @@ public class Menu : MonoBehaviour
 		int _state;
 		bool _flag;
 		float _timer;
-		float _oldAlpha;
 		_delay = delay;
 		_state = state;
 		_flag = false;
 		_timer = Time.realtimeSinceStartup + _delay;
-		_oldAlpha = screenGradAlpha;
 		while (!_flag) {
 			if (Time.realtimeSinceStartup > _timer) {
 				_flag = true;
@@ -1249,7 +1244,7 @@ public class Menu : MonoBehaviour
 			}
 			scoreAlpha = Mathf.Lerp (1f, 0f, _val);
 			nameConfirmAlpha = Mathf.Lerp (0f, 1f, _val);
-			nameConfirmOffset = Vector2.Lerp (new Vector2 (-(int)Screen.width, 0), Vector2.zero, _val);
+			nameConfirmOffset = Vector2.Lerp (new Vector2 (-Screen.width, 0), Vector2.zero, _val);
 			yield return null;
 		}
 		clickable = true;
@@ -1445,14 +1440,12 @@ public class Menu : MonoBehaviour
 		bool _flag;
 		float _timer;
 		int _oldGameState;
-		bool _forceExit;
 		_end = end;
 		_start = start;
 		_timeScale = timeScale;
 		_flag = false;
 		_timer = Time.realtimeSinceStartup;
 		_oldGameState = Globals.gameState;
-		_forceExit = false;
 		clickable = false;
 		while (!_flag) {
 			float _val;
@@ -1462,7 +1455,6 @@ public class Menu : MonoBehaviour
 			}
 			Time.timeScale = Mathf.Lerp (_start, _end, _val);
 			if (Globals.gameState != _oldGameState) {
-				_forceExit = true;
 				_flag = true;
 				if (Globals.gameState == State.menu || Globals.gameState == State.pause) {
 					print ("wd");

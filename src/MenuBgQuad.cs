@@ -23,7 +23,6 @@ public class MenuBgQuad : MonoBehaviour
 		
 		renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, 0);
 		
-		float oldAlpha = renderer.material.color.a;
 		float lAlpha = 0.0f;
 		float depth = 0.5f;
 		float delay = Mathf.Abs(depth - Mathf.Abs(transform.localPosition.y) / 24) + Random.Range(-0.1f, 0.1f);

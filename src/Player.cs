@@ -43,8 +43,6 @@ public class Player : MonoBehaviour
 		// in front of it.
 		ray.origin -= Camera.main.transform.forward.normalized * 1.0f;
 
-        RaycastHit collidedObject = new RaycastHit();
-
         // Луч пересекается с препятствием
         if (Physics.Raycast(ray, 1.8f) && Globals.gameState == State.game)
         {

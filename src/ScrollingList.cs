@@ -64,16 +64,16 @@ public class ScrollingList
 			if (e.type == EventType.Repaint)
 			{
 				//преобразуйте уровни от 1280 в горизонтальный
-				float scalePixel = Screen.width / (float)1280;
+				float scalePixel = Screen.width / 1280f;
 				//возвращает значения между текущим положением и старым положением
 				mouseSpeed = mouseOldPos - mouse;
 				mouseOldPos = mouse;
 				//Заполнение слева
-				style.padding.left = (int)((float)15 * scalePixel);
+				style.padding.left = (int)(15 * scalePixel);
 				//Заполнение справа
-				style.padding.right = (int)((float)45 * scalePixel);
+				style.padding.right = (int)(45 * scalePixel);
 				//Размер шрифта
-				style.fontSize = (int)((float)32 * scalePixel);
+				style.fontSize = (int)(32 * scalePixel);
 				
 				if (locked)
 				{
@@ -114,7 +114,7 @@ public class ScrollingList
 			float uvOffset = touchOffset;
 			
 			// The background spans the full 100-line content height.
-			Rect r = new Rect(0, -uvOffset, rect.width, rect.height * (100f / (float)lines));
+			Rect r = new Rect(0, -uvOffset, rect.width, rect.height * (100f / lines));
 			
 			GUI.BeginGroup(rect);
 			

@@ -1,10 +1,12 @@
+using UnityEngine;
+
 [System.Serializable]
-public class ShadowProjector : UnityEngine.MonoBehaviour
+public class ShadowProjector : MonoBehaviour
 {
 
     private bool oldVisibleState;
 
-    private UnityEngine.Projector projector;
+    private Projector projector;
 
     /// <summary>
     /// Shared by every ShadowProjector, so TurnOn and TurnOff affect all of them at once.
@@ -21,12 +23,12 @@ public class ShadowProjector : UnityEngine.MonoBehaviour
 
     public void Start()
     {
-        this.projector = (UnityEngine.Projector)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.Projector));
+        this.projector = (Projector)GetComponent(typeof(Projector));
         ShadowProjector.visibleState = Sys.IntToBool(Globals.graphics);
         // Start oldVisibleState as the opposite of visibleState so the first Update near the
         // player always applies the setting, even though the projector was just disabled.
         this.oldVisibleState = !ShadowProjector.visibleState;
-        ((UnityEngine.Behaviour)this.projector).enabled = false;
+        this.projector.enabled = false;
     }
 
     public static void TurnOff()
@@ -43,9 +45,9 @@ public class ShadowProjector : UnityEngine.MonoBehaviour
     {
         // The change is only applied within 30 units of the player. A toggle made while far away
         // takes effect once the player comes back in range.
-        if ((UnityEngine.Vector3.Distance(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)Globals.player).transform.position) < 30f) && (this.oldVisibleState != ShadowProjector.visibleState))
+        if ((Vector3.Distance(this.transform.position, Globals.player.transform.position) < 30f) && (this.oldVisibleState != ShadowProjector.visibleState))
         {
-            ((UnityEngine.Behaviour)this.projector).enabled = ShadowProjector.visibleState;
+            this.projector.enabled = ShadowProjector.visibleState;
             this.oldVisibleState = ShadowProjector.visibleState;
         }
     }

@@ -25,7 +25,7 @@ public class Slider {
 		
 		// Input reports the mouse with a bottom-left origin; flipping y and mapping to GUI space
 		// lets it be tested against rect.
-		Vector2 mousePos = (Vector3)Input.mousePosition;
+		Vector2 mousePos = Input.mousePosition;
 		mousePos.y = Screen.height - mousePos.y;
 		mousePos = GUIUtility.ScreenToGUIPoint(mousePos);
 		

@@ -27,7 +27,7 @@ public class Switcher {
     bool mouseOn = false;
     float newAlpha = alpha;
 // Converting mouse pos to GUI Space
-    Vector2 mousePos = (Vector3)Input.mousePosition;
+    Vector2 mousePos = Input.mousePosition;
     mousePos.y = Screen.height - mousePos.y;
     mousePos = GUIUtility.ScreenToGUIPoint(mousePos);
   		if (alpha > 0) {

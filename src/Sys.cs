@@ -112,7 +112,7 @@ public class Sys : MonoBehaviour {
 	/// </summary>
 	public static string NormalizeTextScore (string score) {
 		string text = score;
-		for (int i = 1; (float)i < Mathf.Ceil((float)score.Length / 3f); i++) {
+		for (int i = 1; i < Mathf.Ceil(score.Length / 3f); i++) {
 			text = text.Insert(score.Length - i * 3, " ");
 		}
 		return text;
@@ -195,9 +195,9 @@ public class Sys : MonoBehaviour {
 	/// </summary>
 	public static string ScoreString (float score) {
 		int min = (int)Mathf.Floor(score / 60f);
-		int sec = (int)Mathf.Floor(score - (float)min * 60f);
+		int sec = (int)Mathf.Floor(score - min * 60f);
 		// Hundredths left after whole minutes and seconds are removed.
-		int ost = (int)(Mathf.Floor(score * 100f) - (float)sec * 100f - (float)min * 60f * 100f);
+		int ost = (int)(Mathf.Floor(score * 100f) - sec * 100f - min * 60f * 100f);
 		string addMin = null;
 		string addSec = null;
 		string addOst = null;
@@ -265,6 +265,6 @@ public class Sys : MonoBehaviour {
 		angle = Mathf.Abs(angle);
 		res = Mathf.Round(angle / step) * step;
     res -= 360f * Mathf.Floor(angle / 360);
-		return res * (float)sign;
+		return res * sign;
 	}
 }

@@ -15,11 +15,8 @@ public class TextLable {
   public TextLable () {}
 
 	public void Draw () {
-    Color defaultTextColor;
-    float newAlpha;
-    defaultTextColor = style.normal.textColor;
-    defaultTextColor.a = newAlpha = alpha;
-    defaultTextColor = new Color(defaultTextColor.r, defaultTextColor.g, defaultTextColor.b, newAlpha);
+    Color defaultTextColor = style.normal.textColor;
+    defaultTextColor.a = alpha;
     // Writes into the shared style, so every user of the same GUIStyle gets this alpha and size.
     style.normal.textColor = defaultTextColor;
     style.fontSize = (int)fontSize;

@@ -36,10 +36,10 @@ public class Timer : MonoBehaviour {
       float tmCloneAlpha = Mathf.Lerp(tmCloneColor.a, 0f, val);
       float tmScoreAlpha = Mathf.Lerp(tmScoreColor.a, 0f, val);
       float tmScoreCloneAlpha = Mathf.Lerp(tmScoreCloneColor.a, 0f, val);
-      UnityEngine.Color col1 = tm.color;
-      UnityEngine.Color col1_Clone = tmClone.color;
-      UnityEngine.Color col2 = tmScore.color;
-      UnityEngine.Color col2_Clone = tmScoreClone.color;
+      Color col1 = tm.color;
+      Color col1_Clone = tmClone.color;
+      Color col2 = tmScore.color;
+      Color col2_Clone = tmScoreClone.color;
       tm.color = new Color(col1.r, col1.g, col1.b, tmAlpha);
       tmClone.color = new Color(col1_Clone.r, col1_Clone.g, col1_Clone.b, tmCloneAlpha);
       tmScore.color = new Color(col2.r, col2.g, col2.b, tmScoreAlpha);
@@ -77,10 +77,10 @@ public class Timer : MonoBehaviour {
       float tmCloneAlpha = Mathf.Lerp(0f, tmCloneColor.a, val);
       float tmScoreAlpha = Mathf.Lerp(0f, tmScoreColor.a, val);
       float tmScoreCloneAlpha = Mathf.Lerp(0f, tmScoreCloneColor.a, val);
-      UnityEngine.Color col1 = tm.color;
-      UnityEngine.Color col1_Clone = tmClone.color;
-      UnityEngine.Color col2 = tmScore.color;
-      UnityEngine.Color col2_Clone = tmScoreClone.color;
+      Color col1 = tm.color;
+      Color col1_Clone = tmClone.color;
+      Color col2 = tmScore.color;
+      Color col2_Clone = tmScoreClone.color;
       tm.color = new Color(col1.r, col1.g, col1.b, tmAlpha);
       tmClone.color = new Color(col1_Clone.r, col1_Clone.g, col1_Clone.b, tmCloneAlpha);
       tmScore.color = new Color(col2.r, col2.g, col2.b, tmScoreAlpha);
@@ -98,15 +98,14 @@ public class Timer : MonoBehaviour {
 		tmScoreColor = Sys.RGBA(255f, 255f, 255f, 109f);
 		tmScoreCloneColor = Sys.RGBA(255f, 255f, 255f, 37f);
 		hided = true;
-    UnityEngine.Color col1 = tm.color;
-    UnityEngine.Color col1_Clone = tmClone.color;
-    UnityEngine.Color col2 = tmScore.color;
-    UnityEngine.Color col2_Clone = tmScoreClone.color;
-    float zero = 0f;
-    tm.color = new Color(col1.r, col1.g, col1.b, zero);
-    tmClone.color = new Color(col1_Clone.r, col1_Clone.g, col1_Clone.b, zero);
-    tmScore.color = new Color(col2.r, col2.g, col2.b, zero);
-    tmScoreClone.color = new Color(col2_Clone.r, col2_Clone.g, col2_Clone.b, zero);
+    Color col1 = tm.color;
+    Color col1_Clone = tmClone.color;
+    Color col2 = tmScore.color;
+    Color col2_Clone = tmScoreClone.color;
+    tm.color = new Color(col1.r, col1.g, col1.b, 0f);
+    tmClone.color = new Color(col1_Clone.r, col1_Clone.g, col1_Clone.b, 0f);
+    tmScore.color = new Color(col2.r, col2.g, col2.b, 0f);
+    tmScoreClone.color = new Color(col2_Clone.r, col2_Clone.g, col2_Clone.b, 0f);
 	}
 	
 	public void Update () {

@@ -17,12 +17,11 @@ public class Track : MonoBehaviour {
 	/// stays stable while the loop runs.
 	/// </summary>
 	public void Clear () {
-		Transform[] array = points;
-		for (int i = 0; i < array.Length; i++) {
-			Transform transform = array[i];
-			if (transform.childCount > 0) {
-				for (int j = 0; j < transform.childCount; j++) {
-					Transform child = transform.GetChild(j);
+		for (int i = 0; i < points.Length; i++) {
+			Transform point = points[i];
+			if (point.childCount > 0) {
+				for (int j = 0; j < point.childCount; j++) {
+					Transform child = point.GetChild(j);
 					if (child != null) {
 						Destroy(child.gameObject);
 					}

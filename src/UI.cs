@@ -66,7 +66,7 @@ public class UI : MonoBehaviour {
 		tint.a = alphaScale;
 		GUI.color = tint;
 
-		UnityEngine.GUI.DrawTexture(rect, tex);
+		GUI.DrawTexture(rect, tex);
 		// Restore the tint so later GUI drawing is not faded.
 		GUI.color = currentTint;
 		return pressed;
@@ -149,7 +149,7 @@ public class UI : MonoBehaviour {
 				tint.a = alphaScale;
 				GUI.color = tint;
 				
-				UnityEngine.GUI.DrawTexture (rect, tex);
+				GUI.DrawTexture (rect, tex);
 				GUI.color = currentTint;
 				return pressed;
 	}

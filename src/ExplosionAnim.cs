@@ -60,9 +60,9 @@ public class ExplosionAnim : MonoBehaviour
 			{
 				offset = new Vector2(0.5f, 0.5f);
 			}
-			float num = UnityEngine.Random.Range(0f, 360f);
+			float angle = UnityEngine.Random.Range(0f, 360f);
 			Vector3 localEulerAngles = base.transform.localEulerAngles;
-			localEulerAngles.z = num;
+			localEulerAngles.z = angle;
 			base.transform.localEulerAngles = localEulerAngles;
 			// Scale 0.5 shows one quarter of the texture; the offsets above pick which quadrant,
 			// cycling 0,1,2,3 every 0.03 s with a fresh random spin.
@@ -71,12 +71,12 @@ public class ExplosionAnim : MonoBehaviour
 			timer = Time.time;
 		}
 		// Scale grows linearly from 1 to 2 over lifeTime; at 0.0835 s it is 1.5.
-		float num2 = (Time.time - startTime) / lifeTime + 1f;
-		base.transform.localScale = new Vector3(num2, num2, num2);
+		float scale = (Time.time - startTime) / lifeTime + 1f;
+		base.transform.localScale = new Vector3(scale, scale, scale);
 		// Lerp clamps its factor, so alpha stays at 0 rather than going negative past lifeTime.
-		float num3 = Mathf.Lerp(1f, 0f, (Time.time - startTime) / lifeTime);
+		float alpha = Mathf.Lerp(1f, 0f, (Time.time - startTime) / lifeTime);
 		Color color = base.renderer.material.color;
-		color.a = num3;
+		color.a = alpha;
 		base.renderer.material.color = color;
 		if (Time.time > startTime + lifeTime)
 		{

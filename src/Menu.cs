@@ -1603,8 +1603,8 @@ public class Menu : MonoBehaviour
 			Application.OpenURL ("http://vk.com/public12345678");
 		}
 		if (menuBtn == 36) {
-			string _vk_app_id = "YOUR_FACEBOOK_APP_ID";
-			StartCoroutine (Sys.ShareFacebook (_vk_app_id, "http://www.velvavan.example", "Death Pipe", "VelvaVan.example", "I scored " + Sys.NormalizeTextScore (Globals.bestScore.ToString ()) + " points in the game 'Death Pipe'! Can you beat my score?"));
+			string _fb_app_id = "YOUR_FACEBOOK_APP_ID";
+			StartCoroutine (Sys.ShareFacebook (_fb_app_id, "http://www.velvavan.example", "Death Pipe", "VelvaVan.example", "I scored " + Sys.NormalizeTextScore (Globals.bestScore.ToString ()) + " points in the game 'Death Pipe'! Can you beat my score?"));
 		}
 		if (menuBtn == 37) {
 			string _url = "http://twitter.com/intent/tweet";

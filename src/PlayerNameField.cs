@@ -25,18 +25,18 @@ public class PlayerNameField
 		
 		//Does the player touch the field
 		bool hover = false;
-		Rect r1 = new Rect(position.x, position.y, 1, 1);
+		Rect textRect = new Rect(position.x, position.y, 1, 1);
 		// The hit area reaches 0.6 font sizes left, 1.5 font sizes above the position, and across
-		// to the screen's right edge. It reads style.fontSize before line 466 sets it, so a new
+		// to the screen's right edge. It reads style.fontSize before it is set below, so a new
 		// size takes effect on the next call.
-		Rect r2 = new Rect(position.x - (style.fontSize * 0.6f), position.y - (style.fontSize * 1.5f), Screen.width - position.x, style.fontSize * 1.5f);
+		Rect hitRect = new Rect(position.x - (style.fontSize * 0.6f), position.y - (style.fontSize * 1.5f), Screen.width - position.x, style.fontSize * 1.5f);
 		if (alpha > 0)
 		{
 			//Choose width and height
 			style.normal.textColor = new Color(style.normal.textColor.r, style.normal.textColor.g, style.normal.textColor.b, alpha);
 			style.fontSize = (int)fontSize;
 			//Check the mouse position
-			if (r2.Contains(mouse))
+			if (hitRect.Contains(mouse))
 			{
 				hover = true;
 				// Press inside locks the field. A click counts only if the release also lands
@@ -68,7 +68,7 @@ public class PlayerNameField
 				// half of each 1.26 s cycle.
 				shownText += "|";
 			}
-			GUI.TextField(r1, shownText, style);
+			GUI.TextField(textRect, shownText, style);
 		}
 		return clicked;
 	}

@@ -131,8 +131,8 @@ public class ScrollingList
 			//Отделить имя и очки
 		
 			string[] records = null;
-			string p1 = null;
-			string p2 = null;
+			string name = null;
+			string score = null;
 		
 			//Разделитель строка
 			char[] separator = new char[]{'\n'};
@@ -150,34 +150,34 @@ public class ScrollingList
 					r.y = (r.height * i) - uvOffset;
 					
 					//Разделить имя и очки
-					p1 = string.Empty;
-					p2 = string.Empty;
+					name = string.Empty;
+					score = string.Empty;
 					if (records[i].Contains("\t"))
 					{
 						//Разделить имя и очки
-						p1 = records[i].Remove(records[i].IndexOf("\t"));
+						name = records[i].Remove(records[i].IndexOf("\t"));
 						//Проверьте, есть ли слева 3 цифры. Если нет: под подчеркиванием добавляются четыре пробела
 						//в противном случае он добавляет к ним два пробела
 						if (i < 99)
 						{
 							//Добавьте 4 пробела между точкой и текстомn
-							p1 = p1.Insert(p1.IndexOf(".") + 1, "    ");
+							name = name.Insert(name.IndexOf(".") + 1, "    ");
 						}
 						else
 						{
 							//Добавить 2 пробела между точкой и текстом
-							p1 = p1.Insert(p1.IndexOf(".") + 1, "  ");
+							name = name.Insert(name.IndexOf(".") + 1, "  ");
 						}
-						p2 = records[i].Substring(records[i].IndexOf("\t") + 1);	
+						score = records[i].Substring(records[i].IndexOf("\t") + 1);	
 					}
 				
 					//Альфа шрифта
 					style.normal.textColor = new Color(style.normal.textColor.r, style.normal.textColor.g, style.normal.textColor.b, textAlpha);
 				
 					style.alignment = TextAnchor.LowerLeft;
-					GUI.Label(r, p1, style);
+					GUI.Label(r, name, style);
 					style.alignment = TextAnchor.LowerRight;
-					GUI.Label(r, p2, style);
+					GUI.Label(r, score, style);
 				}
 			}
 			else
@@ -187,26 +187,26 @@ public class ScrollingList
 				style.alignment = TextAnchor.LowerCenter;
 				style.fontStyle = FontStyle.Bold;
 			
-				string t = null;
-				// The marker sets the colour and is then removed. If no marker is present, t stays
+				string text = null;
+				// The marker sets the colour and is then removed. If no marker is present, text stays
 				// null.
 				if (message.Contains("Error!"))
 				{
-					t = message.Replace("Error!",string.Empty);
+					text = message.Replace("Error!",string.Empty);
 					style.normal.textColor = new Color(1.0f, 0.39f, 0.0f, 0.7f);
 				}
 				else if(message.Contains("Warning!"))
 				{
-					t = message.Replace("Warning!",string.Empty);
+					text = message.Replace("Warning!",string.Empty);
 					style.normal.textColor = new Color(1.0f, 0.39f, 0.0f, 0.7f);
 				}
 				else if(message.Contains("Notify!"))
 				{
-					t = message.Replace("Notify!",string.Empty);
+					text = message.Replace("Notify!",string.Empty);
 					style.normal.textColor = new Color(0.4f, 0.95f, 0.36f, 0.6f);
 				}
 				
-				GUI.Label(r, t, style);
+				GUI.Label(r, text, style);
 			}
 			GUI.EndGroup();
 			GUI.color = tempColor;

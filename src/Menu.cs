@@ -112,15 +112,11 @@ public class Menu : MonoBehaviour
 	/// Time.timeScale is 0. A delay of 0 switches it after one frame.
 	/// </summary>
 	public IEnumerator GameMenuEnabled (bool state, float delay) {
-		float _delay;
-		bool _state;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_state = state;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
-		if (_delay == 0) {
+		_timer = Time.realtimeSinceStartup + delay;
+		if (delay == 0) {
 			_flag = true;
 		}
 		while (!_flag) {
@@ -129,19 +125,17 @@ public class Menu : MonoBehaviour
 			}
 			yield return null;
 		}
-		gameMenuEnabled = _state;
+		gameMenuEnabled = state;
 	}
 	
 	/// <summary>
 	/// Waits in real time, then reloads the leaderboard for the score list's current period.
 	/// </summary>
 	public IEnumerator GetScoreDelay (float delay) {
-		float _delay;
 		bool _flag;
 		float _timer;
-		_delay = delay;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		while (!_flag) {
 			if (Time.realtimeSinceStartup > _timer) {
 				_flag = true;
@@ -156,32 +150,26 @@ public class Menu : MonoBehaviour
 	/// 0 sets the target at once.
 	/// </summary>
 	public IEnumerator GradientFade (float alpha, float timeScale, float delay) {
-		float _alpha;
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
 		float _oldAlpha;
-		_alpha = alpha;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		_oldAlpha = screenGradAlpha;
-		if (_timeScale == 0) {
+		if (timeScale == 0) {
 			_flag = true;
-			screenGradAlpha = _alpha;
+			screenGradAlpha = alpha;
 		}
 		while (!_flag) {
 			float _val;
 			// Mathf.Lerp clamps t to 0..1. During the delay _val is negative and holds the start
 			// value. The loop ends once _val reaches 1, so a timeScale of 4 gives a 0.25-second
 			// fade. Real time is used so fades run while the game is paused.
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
-			screenGradAlpha = Mathf.Lerp (_oldAlpha, _alpha, _val);
+			screenGradAlpha = Mathf.Lerp (_oldAlpha, alpha, _val);
 			yield return null;
 		}
 	}
@@ -190,29 +178,23 @@ public class Menu : MonoBehaviour
 	/// Same as GradientFade, but drives the pause-menu gradient.
 	/// </summary>
 	public IEnumerator GradientMenuFade (float alpha, float timeScale, float delay) {
-		float _alpha;
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
 		float _oldAlpha;
-		_alpha = alpha;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		_oldAlpha = screenGrad2Alpha;
-		if (_timeScale == 0) {
+		if (timeScale == 0) {
 			_flag = true;
-			screenGrad2Alpha = _alpha;
+			screenGrad2Alpha = alpha;
 		}
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
-			screenGrad2Alpha = Mathf.Lerp (_oldAlpha, _alpha, _val);
+			screenGrad2Alpha = Mathf.Lerp (_oldAlpha, alpha, _val);
 			yield return null;
 		}
 	}
@@ -222,14 +204,10 @@ public class Menu : MonoBehaviour
 	/// until the fade ends.
 	/// </summary>
 	public IEnumerator HideExit (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -239,7 +217,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -254,14 +232,10 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator HideGameMenu (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -269,7 +243,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -286,14 +260,10 @@ public class Menu : MonoBehaviour
 	/// Only mainAlpha is faded; the ring buttons keep their offset.
 	/// </summary>
 	public IEnumerator HideMain (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -301,7 +271,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -315,18 +285,14 @@ public class Menu : MonoBehaviour
 	/// Slides the name panel left off the screen while the score screen fades back in.
 	/// </summary>
 	public IEnumerator HideNameConfirm (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -339,14 +305,10 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator HideQuitMenuConfirm (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -354,7 +316,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -369,14 +331,10 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator HideScores (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -384,7 +342,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -401,14 +359,10 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator HideSettings (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		
 		if (Globals.sound != 0) {
 			this.audio.Play ();
@@ -416,7 +370,7 @@ public class Menu : MonoBehaviour
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -431,19 +385,15 @@ public class Menu : MonoBehaviour
 	/// during the fade, and only the general menu is unlocked afterwards.
 	/// </summary>
 	public IEnumerator HideUploadingWindow (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		clickableUploadWindow = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -463,15 +413,11 @@ public class Menu : MonoBehaviour
 	/// Switches menuEnabled after a real-time delay. With a delay of 0 it switches after one frame.
 	/// </summary>
 	public IEnumerator MenuEnabled (bool state, float delay) {
-		float _delay;
-		bool _state;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_state = state;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
-		if (_delay == 0) {
+		_timer = Time.realtimeSinceStartup + delay;
+		if (delay == 0) {
 			_flag = true;
 		}
 		while (!_flag) {
@@ -480,7 +426,7 @@ public class Menu : MonoBehaviour
 			}
 			yield return null;
 		}
-		menuEnabled = _state;
+		menuEnabled = state;
 	}
 	
 	public void OnGUI () {
@@ -499,7 +445,6 @@ public class Menu : MonoBehaviour
 		// 720-unit design band runs from _x - 360*_h to _x + 360*_h.
 		float _x = Screen.height / 2f;
 		Vector2 line = new Vector2 (Screen.width, 3f * _h);
-		Matrix4x4 _scale = GUI.matrix;
 		// OnGUI only records the pressed button in menuBtn. Update acts on it and then resets it
 		// to 0, so a click is handled once.
 		if (menuEnabled) {
@@ -1123,36 +1068,28 @@ public class Menu : MonoBehaviour
 	/// Sets Globals.gameState after a real-time delay.
 	/// </summary>
 	public IEnumerator SetGameState (int state, float delay) {
-		float _delay;
-		int _state;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_state = state;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		while (!_flag) {
 			if (Time.realtimeSinceStartup > _timer) {
 				_flag = true;
 			}
 			yield return null;
 		}
-		Globals.gameState = _state;
+		Globals.gameState = state;
 	}
 	
 	public IEnumerator ShowExit (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1171,18 +1108,14 @@ public class Menu : MonoBehaviour
 	/// may have slid them away.
 	/// </summary>
 	public IEnumerator ShowGameMenu (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1199,20 +1132,16 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator ShowMain (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		// Resets the ring buttons' animation before the main menu fades back in.
 		ringAnimOffset = Vector2.zero;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1227,18 +1156,14 @@ public class Menu : MonoBehaviour
 	/// edge.
 	/// </summary>
 	public IEnumerator ShowNameConfirm (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1251,18 +1176,14 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator ShowQuitMenuConfirm (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1277,18 +1198,14 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator ShowScores (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1305,18 +1222,14 @@ public class Menu : MonoBehaviour
 	}
 	
 	public IEnumerator ShowSettings (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1331,19 +1244,15 @@ public class Menu : MonoBehaviour
 	/// cancelWhite become usable once the window is fully shown.
 	/// </summary>
 	public IEnumerator ShowUploadingWindow (float timeScale, float delay) {
-		float _delay;
-		float _timeScale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_timeScale = timeScale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		clickable = false;
 		clickableUploadWindow = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
@@ -1434,26 +1343,20 @@ public class Menu : MonoBehaviour
 	/// menu and pause force time to 0, game forces it to 1.
 	/// </summary>
 	public IEnumerator TimeLerp (float start, float end, float timeScale) {
-		float _end;
-		float _start;
-		float _timeScale;
 		bool _flag;
 		float _timer;
 		int _oldGameState;
-		_end = end;
-		_start = start;
-		_timeScale = timeScale;
 		_flag = false;
 		_timer = Time.realtimeSinceStartup;
 		_oldGameState = Globals.gameState;
 		clickable = false;
 		while (!_flag) {
 			float _val;
-			_val = (Time.realtimeSinceStartup - _timer) * _timeScale;
+			_val = (Time.realtimeSinceStartup - _timer) * timeScale;
 			if (Mathf.Lerp (0f, 1f, _val) == 1f) {
 				_flag = true;
 			}
-			Time.timeScale = Mathf.Lerp (_start, _end, _val);
+			Time.timeScale = Mathf.Lerp (start, end, _val);
 			if (Globals.gameState != _oldGameState) {
 				_flag = true;
 				if (Globals.gameState == State.menu || Globals.gameState == State.pause) {
@@ -1474,21 +1377,17 @@ public class Menu : MonoBehaviour
 	/// Sets Time.timeScale once the real-time delay has passed.
 	/// </summary>
 	public IEnumerator TimeScaleDelay (float scale, float delay) {
-		float _delay;
-		float _scale;
 		bool _flag;
 		float _timer;
-		_delay = delay;
-		_scale = scale;
 		_flag = false;
-		_timer = Time.realtimeSinceStartup + _delay;
+		_timer = Time.realtimeSinceStartup + delay;
 		while (!_flag) {
 			if (Time.realtimeSinceStartup > _timer) {
 				_flag = true;
 			}
 			yield return null;
 		}
-		Time.timeScale = _scale;
+		Time.timeScale = scale;
 	}
 	
 	/// <summary>

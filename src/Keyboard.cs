@@ -74,15 +74,15 @@ public class Keyboard {
 			return text;
 		}
 		Color defaultGuiColor = GUI.color;
-		Vector2 mousePos = (Vector3)Input.mousePosition;
+		Vector2 mousePos = Input.mousePosition;
 		mousePos.y = Screen.height - mousePos.y;
 		mousePos = GUIUtility.ScreenToGUIPoint(mousePos);
 		
 		// Keys of 100 by 64 on a grid of 110 by 70, scaled like Menu's layout, in the lower half of
 		// the screen under the name panel.
-		float _h = (float)Screen.width / 1280f;
-		float _x = (float)Screen.height / 2f;
-		float left = (float)Screen.width / 2f - 545f * _h;
+		float _h = Screen.width / 1280f;
+		float _x = Screen.height / 2f;
+		float left = Screen.width / 2f - 545f * _h;
 		style.fontSize = (int)(32f * _h);
 		style.alignment = TextAnchor.MiddleCenter;
 		style.normal.textColor = new Color(1f, 1f, 1f, alpha);
